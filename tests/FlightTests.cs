@@ -79,7 +79,7 @@ public class FlightTests : SceneTest {
 	public void ACrashHidesAndFreezesTheShipOnceAndEndsTheGame() {
 		PlayerPrefs.SetInt("STARSHIP_Music", 1);
 		SoundManager sound = Sound();
-		GameHandle game = Main(0);
+		GameHandle game = MainScene(0);
 		ShipDrive ship = game.SHIP[0].GetComponent<ShipDrive>();
 		ship.transform.position = new Vector3(3, 0, 250);
 		Frames(game, "Update", 1);
@@ -161,7 +161,7 @@ public class FlightTests : SceneTest {
 		PlayerPrefs.SetInt("STARSHIP_Music", 1);
 		SoundManager sound = Sound();
 		sound.BgStartSplash();
-		GameHandle game = Main(2);
+		GameHandle game = MainScene(2);
 		Assert.Equal(new[] { false, false, true, false }, System.Array.ConvertAll(game.SHIP, s => s.activeSelf));
 		Assert.False(sound.SplashBGClip.isPlaying);
 		Assert.True(sound.MainBGClip.isPlaying);

@@ -73,7 +73,7 @@ public abstract class SceneTest {
 	}
 
 	/// <summary>The Main scene's camera and four ships, loaded: Awake, then Start on what is active.</summary>
-	protected static GameHandle Main(int plane) {
+	protected static GameHandle MainScene(int plane) {
 		PlayerPrefs.SetInt("STARSHIP_PLANE", plane);
 		GameHandle game = Add<GameHandle>("Main Camera");
 		game.SHIP = Enumerable.Range(1, 4).Select(i => Ship("SHIP_" + i).gameObject).ToArray();
