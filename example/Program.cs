@@ -150,8 +150,10 @@ class Program {
 		Vector3 s = ship.transform.position;
 		foreach (GameObject g in scene.ToArray()) {
 			Collider c = g == null || g == ship || !g.activeSelf ? null : g.GetComponent<Collider>();
+			if(c == null || !c.enabled)
+				continue;
 			Vector3 p = g.transform.position;
-			if(c != null && c.enabled && fromZ < p.z && p.z <= s.z && Math.Abs(p.x - s.x) <= 1) {
+			if(fromZ < p.z && p.z <= s.z && Math.Abs(p.x - s.x) <= 1) {
 				bool isCoin = g.tag == "COIN";
 				Console.WriteLine("Contact with {0} at z {1:0}: {2}", g.name, p.z, isCoin ? "OnTriggerEnter" : "OnCollisionEnter");
 				ship.SendMessage(isCoin ? "OnTriggerEnter" : "OnCollisionEnter", isCoin ? (object)c : new Collision());

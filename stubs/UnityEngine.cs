@@ -118,7 +118,7 @@ namespace UnityEngine {
 
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public float magnitude { get { return Numerics.Length(); } }
-		public Vector3 normalized { get { return magnitude > 1e-5f ? this * (1 / magnitude) : new Vector3(0, 0, 0); } }
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1 / m) : new Vector3(0, 0, 0); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return From(a.Numerics + b.Numerics); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return From(a.Numerics - b.Numerics); }
