@@ -53,7 +53,7 @@ public class ShipDrive : MonoBehaviour {
 
 			if(Input.touchCount > 0)
 			{
-			  if(Input.GetTouch(0).phase == TouchPhase.Ended)
+			  if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
 			  {
 			    IsIncreaseSpeed=false;
 			  }

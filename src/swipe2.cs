@@ -12,6 +12,7 @@ public class swipe2 : MonoBehaviour {
 	float distance;
 	float totalRotation = 10f;
 	float degreesPerSecond=90;
+	int finger = -1;  //Finger that swipes, -1 for none
 
 	void Start () {
 	}
@@ -19,11 +20,14 @@ public class swipe2 : MonoBehaviour {
 	void Update () {
 	    foreach (Touch touch in Input.touches) {
 			if (touch.phase == TouchPhase.Began) {
-				fp = touch.position;
+				if (finger < 0 || Input.touchCount == 1) {
+					finger = touch.fingerId;
+					fp = touch.position;
+				}
 				carRotation carRot = transform.GetComponent<carRotation>();
 		  	    carRot.rotate=false;
 			}
-			if (touch.phase == TouchPhase.Moved) {
+			if (touch.phase == TouchPhase.Moved && touch.fingerId == finger) {
 				lp = touch.position;
 				distance = lp.x- fp.x;
 				// The spin rate is fixed at 90 degrees per second, and swipe length only sets
@@ -39,9 +43,16 @@ public class swipe2 : MonoBehaviour {
 				totalRotation+= Time.deltaTime * distance; 
 				}
 			}
-			if (touch.phase == TouchPhase.Ended) {
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
+				if (touch.fingerId == finger)
+					finger = -1;
+				// Spinning resumes only once no finger is left down.
+				bool down = false;
+				foreach (Touch other in Input.touches)
+					down |= other.phase != TouchPhase.Ended && other.phase != TouchPhase.Canceled;
 				carRotation carRot = transform.GetComponent<carRotation>();
-		  	    carRot.rotate=true;
+				if (!down)
+					carRot.rotate=true;
 			}
 		}
 	}

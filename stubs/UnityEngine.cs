@@ -187,6 +187,7 @@ namespace UnityEngine {
 	}
 
 	public struct Touch {
+		public int fingerId;
 		public TouchPhase phase;
 		public Vector3 position;
 	}
