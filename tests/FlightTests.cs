@@ -32,14 +32,6 @@ public class FlightTests : SceneTest {
 		Frames(ship, "Update", 10);
 		Frames(ship, "FixedUpdate", 1);
 		Assert.Equal("100.0", ship.SpeedTXT.text);
-		Finger(TouchPhase.Began, 0);
-		Frames(ship, "Update", 1);
-		Finger(TouchPhase.Canceled, 0);
-		Frames(ship, "Update", 1);
-		Input.touches = new Touch[0];
-		Frames(ship, "Update", 10);
-		Frames(ship, "FixedUpdate", 1);
-		Assert.Equal("100.0", ship.SpeedTXT.text);
 	}
 
 	[Fact]

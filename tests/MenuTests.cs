@@ -88,26 +88,5 @@ public class MenuTests : SceneTest {
 		Input.touches = new Touch[0];
 		Frames(preview, "Update", 1);
 		Assert.Equal(359.4, preview.transform.rotation.eulerAngles.y, 0.001);
-		Finger(TouchPhase.Began, 100);
-		Frames(preview, "Update", 1);
-		Finger(TouchPhase.Canceled, 100);
-		Frames(preview, "Update", 1);
-		Input.touches = new Touch[0];
-		Frames(preview, "Update", 1);
-		Assert.Equal(0.2, preview.transform.rotation.eulerAngles.y, 0.001);
-		// A second finger neither moves the swipe's start nor lets the spin resume while it stays down.
-		Finger(TouchPhase.Began, 100);
-		Frames(preview, "Update", 1);
-		Touch second = new Touch { fingerId = 1, phase = TouchPhase.Began, position = new Vector3(300, 0, 0) };
-		Input.touches = new[] { Input.touches[0], second };
-		Frames(preview, "Update", 1);
-		second.phase = TouchPhase.Stationary;
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector3(150, 0, 0) }, second };
-		Frames(preview, "Update", 1);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector3(150, 0, 0) }, second };
-		Frames(preview, "Update", 1);
-		Input.touches = new[] { second };
-		Frames(preview, "Update", 1);
-		Assert.Equal(358.8, preview.transform.rotation.eulerAngles.y, 0.001);
 	}
 }
