@@ -181,9 +181,7 @@ public class ShipDrive : MonoBehaviour {
 	    	child.gameObject.SetActive(false);
     	}
 		Instantiate(Resources.Load("Bomb_Blast"),  transform.position, Quaternion.identity);
-		GameObject SOUND = GameObject.Find("SOUND");
-		SoundManager UMAN = SOUND.GetComponent<SoundManager>();
-		UMAN.PlayBlastEfect();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PlayBlastEfect();
 		Collider[] colliders = gameObject.GetComponents<Collider>();
 
         foreach ( Collider c in colliders ) {
@@ -191,9 +189,7 @@ public class ShipDrive : MonoBehaviour {
         }
         ShipRB.constraints = RigidbodyConstraints.FreezePosition;
 
-		GameObject Main_Camera = GameObject.Find("Main Camera");
-		GameHandle SCORE = Main_Camera.GetComponent<GameHandle>();
-		SCORE.GameLost();
+		GameObject.Find("Main Camera").GetComponent<GameHandle>().GameLost();
        }
 	}
 
@@ -203,9 +199,7 @@ public class ShipDrive : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 	  if(other.gameObject.tag == "COIN"){
 		GameHandle.CoinCatch ++;
-		GameObject SOUND = GameObject.Find("SOUND");
-		SoundManager UMAN = SOUND.GetComponent<SoundManager>();
-		UMAN.PlayCoinEfect();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PlayCoinEfect();
 	   	Destroy(other.gameObject);
 	  }
 	}
