@@ -74,13 +74,13 @@ public class ShipDrive : MonoBehaviour {
 		  }
 		  else {
 
-			// k ends at 0 when no touch was held this frame, or when the last touch checked ended.
+			// touching ends at 0 when no touch was down this frame, or when the last touch checked ended.
 			// Only then does dragDistance ease back toward zero.
-			int k=0;
+			int touching=0;
 			foreach (Touch touch in Input.touches) {
 				if (touch.phase == TouchPhase.Began) {
 					fp = touch.position;
-					k=1;
+					touching=1;
 				}
 				if (touch.phase == TouchPhase.Moved) {
 					lp = touch.position;
@@ -95,22 +95,22 @@ public class ShipDrive : MonoBehaviour {
 					  dragDistance -=0.02f;
 				     }
 				    }
-					k=1;
+					touching=1;
 
 				}
 
 				if (touch.phase == TouchPhase.Stationary) {
-					k=1;
+					touching=1;
 				}
 
 				if (touch.phase == TouchPhase.Ended) {
-					k=0;
+					touching=0;
 					fp = new Vector3 (0,0,0);
 					lp = new Vector3 (0,0,0);
 				} 
 			}
 
-			if(k==0){
+			if(touching==0){
               if(dragDistance>0.0f){
 				 dragDistance -=0.02f;
 				}
