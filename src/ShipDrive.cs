@@ -175,7 +175,7 @@ public class ShipDrive : MonoBehaviour {
 	void OnCollisionEnter(Collision  collision){
        if(GameHandle.IsGameFinish==false){
 		ISFLY=false;
-		ShipRB.velocity =ShipRB.velocity.normalized*0;
+		ShipRB.velocity =new Vector3 (0,0,0);
 		gameObject.GetComponent<MeshRenderer>().enabled=false;
 		foreach (Transform child in transform ) {
 	    	child.gameObject.SetActive(false);
