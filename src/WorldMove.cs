@@ -99,11 +99,9 @@ public class WorldMove : MonoBehaviour {
 		Vector3 toPos = new Vector3(transform.position.x,EndY,transform.position.z);
 		transform.position = Vector3.Lerp(transform.position, toPos, Time.deltaTime*5);
 
-		Vector3 tempPos = transform.position;
-
 		// Lerp only approaches EndY, so arrival is judged by matching two decimals. The bob then
 		// turns back toward StartY.
-		if(tempPos.y.ToString("0.00")==EndY.ToString("0.00")) {
+		if(transform.position.y.ToString("0.00")==EndY.ToString("0.00")) {
            AnimCount=1;
 	  	}
 
@@ -112,8 +110,7 @@ public class WorldMove : MonoBehaviour {
 	  }else {
 
 
-		Vector3 tempPos = transform.position;
-		if(tempPos.y.ToString("0.00")==StartY.ToString("0.00")) {
+		if(transform.position.y.ToString("0.00")==StartY.ToString("0.00")) {
            AnimCount=0;
 	  	}
 		Vector3 toPos = new Vector3(transform.position.x,StartY,transform.position.z);
