@@ -24,8 +24,7 @@ public class swipe2 : MonoBehaviour {
 					finger = touch.fingerId;
 					fp = touch.position;
 				}
-				carRotation carRot = transform.GetComponent<carRotation>();
-		  	    carRot.rotate=false;
+				transform.GetComponent<carRotation>().rotate=false;
 			}
 			if (touch.phase == TouchPhase.Moved && touch.fingerId == finger) {
 				lp = touch.position;
@@ -50,9 +49,8 @@ public class swipe2 : MonoBehaviour {
 				bool down = false;
 				foreach (Touch other in Input.touches)
 					down |= other.phase != TouchPhase.Ended && other.phase != TouchPhase.Canceled;
-				carRotation carRot = transform.GetComponent<carRotation>();
 				if (!down)
-					carRot.rotate=true;
+					transform.GetComponent<carRotation>().rotate=true;
 			}
 		}
 	}
